@@ -1,0 +1,11 @@
+namespace FarseerPhysics
+{
+    /// <summary>
+    /// Display language choice; English is the default value zero.
+    /// </summary>
+    public enum Language
+    {
+        English,
+        German
+    }
+}
