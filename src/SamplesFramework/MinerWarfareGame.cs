@@ -43,6 +43,9 @@ namespace FarseerPhysics.SamplesFramework
 
             _graphics = new GraphicsDeviceManager(this);
             _graphics.PreferMultiSampling = true;  // Should we try for Anti Aliasing? 
+            // Four samples: the 32 asked for by default are more than some GL drivers give, and
+            // the device is then not created.
+            _graphics.PreparingDeviceSettings += (sender, e) => e.GraphicsDeviceInformation.PresentationParameters.MultiSampleCount = 4;
             _graphics.PreferredBackBufferWidth = 1280; // Starting point for Screen Resolution
             _graphics.PreferredBackBufferHeight = 720;
             // Sixteen pixels per physics unit, so the 1280×720 window spans 80×45 simulation
