@@ -168,7 +168,6 @@ namespace Tests
             {
                 _game.StartRound(5, true);
                 Player thrower = Globals.players[0], victim = Globals.players[4];
-                victim.body.Position = thrower.position + new Vector2(2.5f, -0.5f);
                 thrower.weapon = new Weapon(WeaponData.Bomb, thrower);
                 int solid = 0;
                 foreach (bool b in Globals.grid) if (b) solid++;
@@ -180,6 +179,10 @@ namespace Tests
                 Entity blast = null;
                 for (int i = 0; i < 80 && blast == null; i++)
                 {
+                    // The victim stays just right of the grenade until it goes off.
+                    Entity grenade = Globals.draw_entities.FirstOrDefault(e => e.props[1] == 1);
+                    if (grenade != null)
+                        victim.body.Position = grenade.position + new Vector2(2, -0.5f);
                     _game.Frames(1);
                     blast = Globals.draw_entities.FirstOrDefault(e => e.sprite.Texture == Globals.explosion.Texture);
                 }
@@ -188,7 +191,7 @@ namespace Tests
                 foreach (bool b in Globals.grid) if (b) left++;
                 Assert.True(solid - left > 20, "a round hole of range 7");
                 Assert.True(victim.hp < Player.max_hp);
-                Assert.NotEqual(Vector2.Zero, victim.body.LinearVelocity);
+                Assert.True(victim.body.LinearVelocity.X > 0, "pushed away from the blast");
                 Assert.Equal(1, thrower.score.bombs_thrown);
             });
         }
