@@ -96,6 +96,11 @@ namespace Tests
                 Assert.NotNull(round);
                 Assert.Equal(2, GameFixture.Get<int>(round, "level_index"));
                 Assert.False(Globals.ready[0]);
+
+                // "Any level" (0) is a random one of the twenty.
+                Globals.fav_level[0] = 0;
+                MethodInfo decide = typeof(LobbyScreen).GetMethod("decide_level", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.All(Enumerable.Range(0, 50), i => Assert.InRange((int)decide.Invoke(_lobby, null), 1, 20));
             });
         }
 

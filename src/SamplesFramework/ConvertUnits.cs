@@ -16,11 +16,6 @@ namespace FarseerPhysics.SamplesFramework
             _simUnitsToDisplayUnitsRatio = 1 / displayUnitsPerSimUnit;
         }
 
-        public static float ToDisplayUnits(this float simUnits)
-        {
-            return simUnits * _displayUnitsToSimUnitsRatio;
-        }
-
         public static float ToDisplayUnits(this int simUnits)
         {
             return simUnits * _displayUnitsToSimUnitsRatio;
@@ -40,17 +35,7 @@ namespace FarseerPhysics.SamplesFramework
             return new Vector2((float)System.Math.Round(v.X), (float)System.Math.Round(v.Y));
         }
 
-        public static float ToSimUnits(this float displayUnits)
-        {
-            return displayUnits * _simUnitsToDisplayUnitsRatio;
-        }
-
         public static float ToSimUnits(this int displayUnits)
-        {
-            return displayUnits * _simUnitsToDisplayUnitsRatio;
-        }
-
-        public static Vector2 ToSimUnits(this Vector2 displayUnits)
         {
             return displayUnits * _simUnitsToDisplayUnitsRatio;
         }
