@@ -4,7 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 namespace FarseerPhysics.SamplesFramework
 {
     /// <summary>
-    /// Lies under every other screen and draws the menu picture.
+    /// Lies under every other screen and draws the menu picture where none covers it.
     /// </summary>
     public class BackgroundScreen : GameScreen
     {
@@ -13,14 +13,6 @@ namespace FarseerPhysics.SamplesFramework
         public override void LoadContent()
         {
             _background = ScreenManager.Content.Load<Texture2D>("Graphics\\HUD\\menu");
-        }
-
-        /// <summary>
-        /// Never covered, so it stays drawn beneath whatever screen is on top.
-        /// </summary>
-        public override void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
-        {
-            base.Update(gameTime, otherScreenHasFocus, false);
         }
 
         public override void Draw(GameTime gameTime)
