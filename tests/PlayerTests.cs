@@ -45,6 +45,9 @@ namespace Tests
                 float x = p.position.X;
                 _game.Hold(20, Keys.D);
                 Assert.True(p.position.X > x + 0.5f);
+                // Back on its spawn point, which stands on ground with room above.
+                p.body.Position = Globals.spawns[0];
+                p.body.LinearVelocity = Vector2.Zero;
                 _game.Frames(20);
                 float ground = p.position.Y;
                 _game.Hold(3, Keys.W);
@@ -97,7 +100,7 @@ namespace Tests
                 Player p = Globals.players[0];
                 Globals.crate_point_list.Clear();
                 Point at = Cell(p.position);
-                Globals.crate_point_list.Add(new Point(at.X + 1, at.Y));
+                Globals.crate_point_list.Add(at);
                 Globals.add_new_crate(0);
                 _game.Frames(60);
                 Assert.Equal(1, p.score.crates_opened);
@@ -110,14 +113,13 @@ namespace Tests
                 Assert.Equal("MinePick", WeaponName(p));
 
                 // The top tier holds Gold only. (A grenade of the spent weapon may have killed the
-                // player: it opens crates again once back.)
+                // player, or may yet: it opens crates again once back, and is checked at once.)
                 for (int i = 0; i < 200 && !p.alive; i++)
                     _game.Frames(1);
                 Globals.super_crate_point_list.Clear();
-                at = Cell(p.position);
-                Globals.super_crate_point_list.Add(new Point(at.X + 1, at.Y));
+                Globals.super_crate_point_list.Add(Cell(p.position));
                 Globals.add_new_crate(3);
-                _game.Frames(60);
+                _game.Frames(3);
                 Assert.Equal("Gold", WeaponName(p));
             });
         }
@@ -146,7 +148,9 @@ namespace Tests
                 Assert.Equal(1, second.score.deaths);
                 Assert.Equal(1, first.score.kills);
                 Assert.Equal(0, second.money);
-                Assert.Equal(4, Globals.draw_entities.Count(e => e.props[0] == Globals.coin_prop) + first.money);
+                // Its 4 coins, and any the swings freed from gold tiles, lie about or went to the
+                // winner.
+                Assert.Equal(4 + Globals.coins_added, Globals.draw_entities.Count(e => e.props[0] == Globals.coin_prop) + first.money);
 
                 _game.Frames(125);
                 Assert.True(second.alive);

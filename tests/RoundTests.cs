@@ -169,8 +169,6 @@ namespace Tests
                 _game.StartRound(5, true);
                 Player thrower = Globals.players[0], victim = Globals.players[4];
                 thrower.weapon = new Weapon(WeaponData.Bomb, thrower);
-                int solid = 0;
-                foreach (bool b in Globals.grid) if (b) solid++;
 
                 // Space fires the first of the keyboard's two players, D aims to the right; a
                 // new weapon is ready after its recovery time.
@@ -187,9 +185,12 @@ namespace Tests
                     blast = Globals.draw_entities.FirstOrDefault(e => e.sprite.Texture == Globals.explosion.Texture);
                 }
                 Assert.Equal(WeaponData.Bomb.ammo.explosionRange * 32f / Globals.explosion.Texture.Height, blast.scale);
-                int left = 0;
-                foreach (bool b in Globals.grid) if (b) left++;
-                Assert.True(solid - left > 20, "a round hole of range 7");
+                // A Bomb (175 damage, range 7) leaves no cell within 5 of its centre (blasts
+                // reach up to the last column and row but not into them).
+                for (int i = 1; i < Globals.w; i++)
+                    for (int j = 1; j < Globals.h; j++)
+                        if ((new Vector2(i, j) - blast.position).Length() <= 5)
+                            Assert.False(Globals.grid[i, j]);
                 Assert.True(victim.hp < Player.max_hp);
                 Assert.True(victim.body.LinearVelocity.X > 0, "pushed away from the blast");
                 Assert.Equal(1, thrower.score.bombs_thrown);
