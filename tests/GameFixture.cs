@@ -41,13 +41,16 @@ namespace Tests
             {
                 Game = new MinerWarfareGame();
                 Game.RunOneFrame();
-                DateTime start = DateTime.Now;
+                // The logo counts the game's own time, which a slow frame does not fully advance.
+                var time = (GameTime)typeof(Microsoft.Xna.Framework.Game)
+                    .GetField("_gameTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Game);
+                TimeSpan start = time.TotalGameTime;
                 do
                 {
                     Game.RunOneFrame();
                     StartupScreens.Add(Game.ScreenManager.GetScreens().Last());
                 } while (StartupScreens.Last() is LogoScreen);
-                LogoTime = DateTime.Now - start;
+                LogoTime = time.TotalGameTime - start;
                 // Frames then run as fast as they can (the game counts its rules in frames), and
                 // a software renderer draws a small corner of each frame in a tenth of the time.
                 Game.IsFixedTimeStep = false;
