@@ -196,5 +196,34 @@ namespace Tests
                 Assert.Equal(1, thrower.score.bombs_thrown);
             });
         }
+
+        [Fact]
+        public void A_light_grenade_thrown_down_goes_off_at_the_throwers_feet()
+        {
+            _game.Do(() =>
+            {
+                _game.StartRound(2, true);
+                Player thrower = Globals.players[0];
+                // From each spawn point away from the other player, S aims the first player down
+                // and Space throws one Banana.
+                foreach (Point spawn in Globals.spawn_point_list.Where(q => Math.Abs(q.X - 0.5f - Globals.players[4].position.X) > 4))
+                {
+                    thrower.body.Position = new Vector2(spawn.X - 0.5f, spawn.Y - 0.8f);
+                    thrower.body.LinearVelocity = Vector2.Zero;
+                    thrower.hp = Player.max_hp;
+                    thrower.weapon = new Weapon(WeaponData.Banana, thrower);
+                    _game.Hold(WeaponData.Banana.rec_time + 2, Keys.Space, Keys.S);
+                    Entity banana = Globals.draw_entities.Single(e => e.props[1] == 1);
+                    Vector2 blast = banana.position;
+                    while (Globals.draw_entities.Contains(banana))
+                    {
+                        blast = banana.position;
+                        _game.Frames(1);
+                    }
+                    Assert.InRange((blast - new Vector2(spawn.X - 0.5f, spawn.Y)).Length(), 0, 2);
+                    Assert.False(Globals.grid[spawn.X, spawn.Y + 1]);
+                }
+            });
+        }
     }
 }

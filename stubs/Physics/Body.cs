@@ -59,6 +59,7 @@ namespace FarseerPhysics.Dynamics
         internal Vector2 Support;                                  // sum of the terrain normals it last touched
         internal readonly List<Fixture> Near = new List<Fixture>(); // static fixtures near it this step
         internal Vector2 NearMin, NearMax;                         // the box Near was gathered for
+        internal Vector2 Last;                                     // position at the last static solve
 
         public Body(World world)
         {

@@ -200,6 +200,7 @@ namespace FarseerPhysics.Dynamics
                 float move = (Math.Min(speed, limit) + accel.Length() * dt) * dt;
                 steps = Math.Max(steps, (int)Math.Ceiling(move / b.MaxMove));
                 b.Pending = 0;
+                b.Last = b.Position;
                 Gather(b, move + 0.1f);
             }
             steps = Math.Min(steps, MaxSubSteps);
@@ -246,12 +247,12 @@ namespace FarseerPhysics.Dynamics
             for (int iteration = 0; iteration < Iterations; iteration++)
             {
                 bool pushed = SolveDynamicPairs();
-                SolveStatic();
                 for (int i = 0; i < joints.Count; i++)
                 {
                     joints[i].Solve();
                     joints[i].BodyA.Active = joints[i].BodyB.Active = true;
                 }
+                SolveStatic();
                 if (!pushed) break;
             }
         }
@@ -294,6 +295,11 @@ namespace FarseerPhysics.Dynamics
                 if (!b.Active || !b.InWorld || b.BodyType != BodyType.Dynamic) continue;
                 b.GetBounds(out Vector2 min, out Vector2 max);
                 if (min.X < b.NearMin.X || min.Y < b.NearMin.Y || max.X > b.NearMax.X || max.Y > b.NearMax.Y) Gather(b, 0.5f);
+                // A body moved or pushed across an edge since its last solve goes back to the side it came from.
+                foreach (Fixture s in b.Near)
+                    if (s.Body.InWorld && Narrowphase.RayCast(s, b.Last, b.Position, out float t, out Vector2 side))
+                        b.Position = b.Last + (b.Position - b.Last) * t + side * m;
+                b.GetBounds(out min, out max);
                 b.Support = Vector2.Zero;
                 for (int i = 0; i < b.FixtureList.Count && b.InWorld && b.BodyType == BodyType.Dynamic; i++)
                 {
@@ -310,6 +316,7 @@ namespace FarseerPhysics.Dynamics
                         b.GetBounds(out min, out max);
                     }
                 }
+                b.Last = b.Position;
             }
         }
 
