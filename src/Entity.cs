@@ -88,7 +88,11 @@ namespace FarseerPhysics
 			// updated in the same pass.
 			for (int i = 0; i < plugins.Count; i++)
 			{
-				plugins[i].Update();
+				Plugin plugin = plugins[i];
+				plugin.Update();
+				// A plugin that removed itself shifted the next one down to its index.
+				if (!plugins.Contains(plugin))
+					i--;
 			}
 		}
 		

@@ -326,8 +326,8 @@ namespace FarseerPhysics
 
         int frame_x
         {
-            get { return owner.src_rect.X / data.w; }
-            set { owner.src_rect.X = value * data.w; }
+            get { return (owner.src_rect.X - data.start_x) / data.w; }
+            set { owner.src_rect.X = value * data.w + data.start_x; }
         }
 
         int frame_y

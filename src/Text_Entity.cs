@@ -18,7 +18,7 @@ namespace FarseerPhysics
 			this.text = text.ToUpperInvariant();
 			// Half the measured size is used as the draw origin, so the text is centred on its
 			// position.
-			origin = Globals.font.MeasureString(text) / 2;
+			origin = Globals.font.MeasureString(this.text) / 2;
 		}
 		#endregion
 

@@ -167,6 +167,8 @@ namespace FarseerPhysics
         {
             // call if this weapon may stop to fire sound effect.
             stop_shooting();
+            if (on_shoot_sound_instance != null)
+                on_shoot_sound_instance.Dispose();
         }
         
         /// <summary>
@@ -508,6 +510,13 @@ namespace FarseerPhysics
                     // found by hand.
                     return -1;
                 }, rollbackedPosition, bullets[i].Position);
+            // No fixture on the segment (a player's hit box is wider than its body): the bullet
+            // goes back the way it came, from the rolled-back point.
+            if (fraction > 1)
+            {
+                fraction = 0;
+                bullets[i].speed *= -1.0f;
+            }
             // input is in sim unit.
             bullets[i].Position = rollbackedPosition + removedVelocity * fraction * 0.95f;
             
@@ -630,9 +639,9 @@ namespace FarseerPhysics
         /// </summary>
         public void Explode(Entity caller)
         {
-            // Explosions assume on_hit_sound is loaded; an ammo with hit sound "none" leaves it
-            // null.
-            on_hit_sound.Play();
+            // An ammo with hit sound "none" leaves on_hit_sound null and explodes silently.
+            if (on_hit_sound != null)
+                on_hit_sound.Play();
             apply_explosion(caller.position);
         }
 
@@ -642,7 +651,8 @@ namespace FarseerPhysics
         /// <param name="caller"></param>
         private void Explode(Bullet caller)
         {
-            on_hit_sound.Play();
+            if (on_hit_sound != null)
+                on_hit_sound.Play();
             apply_explosion(caller.Position);
         }
 

@@ -107,10 +107,10 @@ namespace FarseerPhysics
                 // Distance is expressed in multiples of radius, so only players closer than radius
                 // pull the body.
                 distance = delta.Length() / radius;
-                if (distance < 1)
+                if (distance < 1 && distance > 0)
                 {
-                    // Force grows as the body gets closer, so a player exactly on the body would
-                    // divide by zero and Normalize a zero vector.
+                    // Force grows as the body gets closer; a player exactly on the body gives no
+                    // direction and does not pull.
                     owner_body.ApplyForce(strength * Vector2.Normalize(delta) / (distance));
                 }
             }

@@ -129,8 +129,9 @@ namespace Tests
                 _game.Press(Keys.Down);
                 _game.Press(Keys.Down);
                 _game.Press(Keys.Left);
-                // Left of the first crate column goes to the last crate of the page's last weapon.
-                WeaponData weapon = WeaponData.allWeapons_sorted[39];
+                // Left of the first crate column goes to the last crate of the same row in the
+                // page's last weapon column.
+                WeaponData weapon = WeaponData.allWeapons_sorted[32];
                 Assert.DoesNotContain(weapon, WeaponData.level4Wps);
                 _game.Press(Keys.Enter);
                 Assert.Contains(weapon, WeaponData.level4Wps);

@@ -160,6 +160,30 @@ namespace Tests
         }
 
         [Fact]
+        public void A_mirror_bullet_that_grazes_a_player_hits_and_bounces_back()
+        {
+            _game.Do(() =>
+            {
+                _game.StartRound(9, true);
+                Player first = Globals.players[0], second = Globals.players[4];
+                first.weapon = new Weapon(WeaponData.Mirrow, first);
+                var bullets = GameFixture.Get<System.Collections.IList>(first.weapon, "bullets");
+                // Its path runs 0.87 under the second player's centre (once it has fallen for a
+                // frame): in its hit box, under its body.
+                for (int i = 0; i < 30 && second.hp == Player.max_hp; i++)
+                {
+                    second.body.Position = first.position + new Vector2(2.2f, -0.93f);
+                    second.body.LinearVelocity = Vector2.Zero;
+                    _game.Hold(1, bullets.Count == 0 ? new[] { Keys.D, Keys.Space } : new Keys[0]);
+                }
+                Assert.True(second.hp < Player.max_hp);
+                object bullet = Assert.Single(bullets.Cast<object>());
+                Assert.True(((Vector2)bullet.GetType().GetField("Position").GetValue(bullet)).X < second.position.X);
+                Assert.True(((Vector2)bullet.GetType().GetField("speed").GetValue(bullet)).X < 0);
+            });
+        }
+
+        [Fact]
         public void Falling_out_of_the_level_kills_and_respawns()
         {
             _game.Do(() =>

@@ -35,12 +35,12 @@ namespace FarseerPhysics.SamplesFramework
             set
             {
                 _weapon_cursor_pos = value;
-                // The cursor wraps across one page of 40 weapon slots: -1 becomes 39 and 40
-                // becomes 0.
+                // The cursor wraps across one page of 40 weapon slots: -1 becomes 39, -5 becomes
+                // 35 and 45 becomes 5.
                 if (_weapon_cursor_pos <= -1)
-                    _weapon_cursor_pos = max_weapons_per_page - 1;
+                    _weapon_cursor_pos += max_weapons_per_page;
                 else if (_weapon_cursor_pos >= max_weapons_per_page)
-                    _weapon_cursor_pos = 0;
+                    _weapon_cursor_pos -= max_weapons_per_page;
             }
         }
         private int _crate_cursor_pos;

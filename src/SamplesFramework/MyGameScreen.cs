@@ -519,6 +519,8 @@ namespace FarseerPhysics.SamplesFramework
 		{
 			foreach (int i in Globals.player_index)
 				Globals.players[i].stop_shooting();
+			if (back_texture != null)
+				back_texture.Dispose();
 			base.UnloadContent();
 		}
 
