@@ -105,6 +105,8 @@ namespace Tests
                 _game.Frames(60);
                 Assert.Equal(1, p.score.crates_opened);
                 Assert.Contains(WeaponName(p), WeaponData.level1Wps.Select(w => w.name));
+                // The round's own crates drop nowhere from now on.
+                Globals.crate_point_list.Clear();
 
                 // Fires as long as Space is held, until the clip is spent.
                 int frames = 0;
@@ -113,8 +115,8 @@ namespace Tests
                 Assert.Equal("MinePick", WeaponName(p));
 
                 // The top tier holds Gold only. (A grenade of the spent weapon may have killed the
-                // player, or may yet: it opens crates again once back, and is checked at once.)
-                for (int i = 0; i < 200 && !p.alive; i++)
+                // player, or may yet: all of them go off, and the player is back, first.)
+                for (int i = 0; i < 300 && (p.hp <= 0 || Globals.draw_entities.Any(e => e.props[1] == 1 && e.props[0] != Globals.crate_prop)); i++)
                     _game.Frames(1);
                 Globals.super_crate_point_list.Clear();
                 Globals.super_crate_point_list.Add(Cell(p.position));
