@@ -171,7 +171,8 @@ namespace Tests
                 first.weapon = new Weapon(WeaponData.Mirrow, first);
                 var bullets = GameFixture.Get<System.Collections.IList>(first.weapon, "bullets");
                 // Its path runs 0.87 under the second player's centre (once it has fallen for a
-                // frame): in its hit box, under its body.
+                // frame): in its hit box, under its body. The spread is fixed.
+                Globals.Random = new Random(0);
                 for (int i = 0; i < 30 && second.hp == Player.max_hp; i++)
                 {
                     second.body.Position = first.position + new Vector2(2.2f, -0.93f);

@@ -213,7 +213,7 @@ namespace Tests
                     thrower.hp = Player.max_hp;
                     thrower.weapon = new Weapon(WeaponData.Banana, thrower);
                     _game.Hold(WeaponData.Banana.rec_time + 2, Keys.Space, Keys.S);
-                    Entity banana = Globals.draw_entities.Single(e => e.props[1] == 1);
+                    Entity banana = Globals.draw_entities.Single(e => e.props[1] == 1 && e.props[0] != Globals.crate_prop);
                     Vector2 blast = banana.position;
                     while (Globals.draw_entities.Contains(banana))
                     {
